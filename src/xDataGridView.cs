@@ -364,7 +364,7 @@ namespace xDataGridView
             tDATA[rC].CELL = new CELLSTRUCT[cC];
             Init_Cell(rC, cC - 1);
 
-            Set_TableSize(_rCount, _cCount);
+            Set_TableSize(++_rCount, _cCount);
             return 0;
         }
 
@@ -377,7 +377,7 @@ namespace xDataGridView
                 Init_Cell(i, cC);
             }
 
-            Set_TableSize(_rCount, _cCount);
+            Set_TableSize(_rCount, ++_cCount);
             return 0;
         }
 
@@ -393,26 +393,24 @@ namespace xDataGridView
             int newLftS = Pic.Left - RelX;
             int flag = newTopS;
 
-            if (newTopS > 0)
-            {
-                newTopS = 0;
-                vScrSpd = 0;
-                flag = 0;
-            }
-
-            // At the bottom the previous position is kept rather than clamping to the limit, so
-            // the last step before the edge is dropped.
+            // The bottom limit is applied first, so a table shorter than the control stays at 0.
             if (-newTopS + this.Height > LastLineY)
             {
-                newTopS = Pic.Top;
+                newTopS = this.Height - LastLineY;
                 vScrSpd = 0;
                 flag = 1;
             }
             if (-newTopS + this.Height > Pic.Height + tDATA[_rCount - 1].CELL[0].Height)
             {
-                newTopS = Pic.Top;
+                newTopS = this.Height - (Pic.Height + tDATA[_rCount - 1].CELL[0].Height);
                 vScrSpd = 0;
                 flag = 1;
+            }
+            if (newTopS > 0)
+            {
+                newTopS = 0;
+                vScrSpd = 0;
+                flag = 0;
             }
             // The horizontal limit is exact: Pic's right edge is kept at the control's right edge.
             if (-newLftS + this.Width > Pic.Width)
@@ -456,8 +454,8 @@ namespace xDataGridView
                 totH += tDATA[i].CELL[0].Height;
                 if (totH > scrlY) break;
             }
-            // Provisional value. It is overwritten with i on both snapping paths and is left as
-            // _rCount only when no row was found.
+            // Provisional value. It is overwritten with the row that ends up at the top on both
+            // snapping paths and is left as _rCount only when no row was found.
             _dTopIndex = _rCount;
 
             if (i >= _rCount)
@@ -485,7 +483,7 @@ namespace xDataGridView
                 Pic.Top -= Dp;
                 PicRH.Top -= Dp;
 
-                _dTopIndex = i;
+                _dTopIndex = i + 1;
                 Draw_ScrollGauge();
                 return (i + 1);
             }
@@ -682,7 +680,7 @@ namespace xDataGridView
 
                             mGR.DrawImage(tDATA[rC].CELL[cC].Img, ImgX, ImgY);
                         }
-                        px += TextRect.Width + 2;
+                        px += tDATA[0].CELL[cC].Width;
                     }
                 }
                 px = 0;
@@ -905,7 +903,7 @@ namespace xDataGridView
 
                         chGR.DrawImage(tDATA[0].CELL[cC].Img, ImgX, ImgY);
                     }
-                    px += TextRect.Width + 2;
+                    px += tDATA[0].CELL[cC].Width;
                 }
                 TxBrh.Dispose();
 

@@ -140,6 +140,21 @@ namespace xDataGridView.Tests
         }
 
         [Fact]
+        public void DragScroll_SnapDownNamesTheRowNowAtTheTop()
+        {
+            Make(30, 12);
+            Draw();
+
+            Drag(55);
+
+            Assert.Equal(-60, grid.yScrVal);
+            Assert.Equal(3, grid.dTopIndex);
+            // R5 shows at control heights 40 to 60.
+            Mouse("OnMouseDown", 60, 50 - grid.yScrVal);
+            Assert.Equal(5, grid.ClickedRaw);
+        }
+
+        [Fact]
         public void ScrollFromCode_ClampsAtTheEdges()
         {
             Make(30, 12);
@@ -148,11 +163,54 @@ namespace xDataGridView.Tests
             Assert.Equal(0, grid.Table_DotScroll(0, -10));
             Assert.Equal(0, grid.yScrVal);
 
+            // A 600 px table in a 280 px control stops 320 px up.
+            grid.yScrVal = -5000;
+            Assert.Equal(-320, grid.yScrVal);
+            grid.yScrVal = 50;
+            Assert.Equal(0, grid.yScrVal);
+
             grid.tTopIndex = -5;
             Assert.Equal(0, grid.tTopIndex);
             // 14 rows of 20 px fill the 280 px control, so row 16 starts the last screenful.
             grid.tTopIndex = 1000;
             Assert.Equal(16, grid.tTopIndex);
+
+            grid.rCount = 5;
+            Draw();
+            grid.yScrVal = -50;
+            Assert.Equal(0, grid.yScrVal);
+        }
+
+        [Fact]
+        public void ShowTable_XOffsetLeavesNextCellsAtTheirColumns()
+        {
+            Make(30, 12);
+            for (int c = 0; c < 12; c++) grid.tDATA[0].CELL[c].Width = 50;
+            grid.tDATA[6].CELL[1].xOffset = 12;
+            grid.tDATA[6].CELL[2].fbCol = Color.Red;
+            grid.tDATA[0].CELL[1].xOffset = 12;
+            grid.tDATA[0].CELL[2].fbCol = Color.Red;
+            Draw();
+
+            // Column 2 spans 100 to 150.
+            Assert.Equal(Color.Red.ToArgb(), Pixel("Pic", 145, 130).ToArgb());
+            Assert.NotEqual(Color.Red.ToArgb(), Pixel("Pic", 95, 130).ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), Pixel("PicCH", 145, 10).ToArgb());
+            Assert.NotEqual(Color.Red.ToArgb(), Pixel("PicCH", 95, 10).ToArgb());
+        }
+
+        [Fact]
+        public void AddRawAndAddClm_AddOneRowAndOneColumn()
+        {
+            Make(30, 12);
+
+            grid.AddRaw(1);
+            grid.AddClm(1);
+
+            Assert.Equal(31, grid.rCount);
+            Assert.Equal(13, grid.cCount);
+            Assert.Equal(31, grid.tDATA.Length);
+            Assert.Equal(13, grid.tDATA[30].CELL.Length);
         }
 
         [Fact]
