@@ -18,9 +18,9 @@ namespace xDataGridView
         int _ClickedRow = -1;
         /// <summary>
         /// Passed to Color.FromArgb(int), so it is read as a packed ARGB value with alpha in the
-        /// high byte.
+        /// high byte. The default is opaque white.
         /// </summary>
-        int _SelectedColor = 0xffffff;
+        int _SelectedColor = unchecked((int)0xffffffff);
 
         /// <summary>
         /// Counts kept here decide how much of tDATA is drawn. Change them only through
@@ -617,13 +617,13 @@ namespace xDataGridView
 
             tDATA[t_rCount].CELL = new CELLSTRUCT[t_cCount];
             Init_Cell(t_rCount, t_cCount - 1);
-            Set_TableSize(_rCount, _cCount);
+            Set_TableSize(++_rCount, _cCount);
             return (0);
         }
 
         /// <summary>
-        /// Adds one column to every row, then trims back to _cCount in Set_TableSize in the same
-        /// way.
+        /// Adds one column to every row and raises _cCount, so Set_TableSize keeps it. Like every
+        /// count change, it resets all cells.
         /// </summary>
         public int AddClm(int index)
         {
@@ -635,7 +635,7 @@ namespace xDataGridView
                 Array.Resize(ref tDATA[i].CELL, t_cCount + 1);
                 Init_Cell(i, t_cCount);
             }
-            Set_TableSize(_rCount, _cCount);
+            Set_TableSize(_rCount, ++_cCount);
             return (0);
         }
 
@@ -652,26 +652,27 @@ namespace xDataGridView
             // 1 : bottom of table
             // others : inside of table
 
-            if (tmpY > 0)
-            {
-                tmpY = 0;
-                vScrSpd = 0;
-                oBottom = 0;
-            }
             // Stopping at LastLineY keeps the view inside the rows actually drawn in the body
-            // bitmap. The old Top is kept instead of pinning to the edge.
+            // bitmap. The bottom limits come first, so a table shorter than the control stays
+            // at 0.
             if (-tmpY + this.Height > LastLineY)
             {
-                tmpY = Pic.Top;
+                tmpY = this.Height - LastLineY;
                 vScrSpd = 0;
                 oBottom = 1;
             }
             // Second bottom limit: bitmap height plus one more row height.
             if (-tmpY + this.Height > (Pic.Height + tDATA[_rCount - 1].CELL[0].Height))
             {
-                tmpY = Pic.Top;
+                tmpY = this.Height - (Pic.Height + tDATA[_rCount - 1].CELL[0].Height);
                 vScrSpd = 0;
                 oBottom = 1;
+            }
+            if (tmpY > 0)
+            {
+                tmpY = 0;
+                vScrSpd = 0;
+                oBottom = 0;
             }
 
             // Horizontal limit pins the right edge of the body to the control's right edge. For
@@ -746,7 +747,7 @@ namespace xDataGridView
 
             Pic.Top -= loweroff;
             PicRH.Top -= loweroff;
-            _dTopIndex = i;
+            _dTopIndex = i + 1;
             Draw_ScrollGauge();
             return (i + 1);
         }
@@ -965,7 +966,7 @@ namespace xDataGridView
                             }
                             mGR.DrawImage(tDATA[i].CELL[j].Img, p, q);
                         }
-                        x += (r.Width + 2);
+                        x += tDATA[0].CELL[j].Width;
                     }   // j
                 }
                 x = 0;
@@ -1240,7 +1241,7 @@ namespace xDataGridView
                         chGR.DrawImage(tDATA[0].CELL[i].Img, p, q);
                     }
 
-                    x += (r.Width + 2);
+                    x += tDATA[0].CELL[i].Width;
                 }
 
                 fBrush.Dispose();
@@ -1323,6 +1324,7 @@ namespace xDataGridView
 
                 int HgLeft = (int)(PicHG.Width * ratio) + 2;
 
+                VgPen.Dispose();
                 VgPen = new Pen(_BlineCOL);
                 hgGR.DrawLine(VgPen, 0, 0, 0, 7);
                 VgPen.Color = _DlineCOL;
@@ -1342,7 +1344,6 @@ namespace xDataGridView
                 PicHG.Invalidate();
             }
 
-            // A vertical-only table disposes just the first pen.
             VgPen.Dispose();
         }
         //==================================================

@@ -47,11 +47,10 @@ namespace xDataGridView
 
         private int _ClickedRow = -1;
         /// <summary>
-        /// Passed to Color.FromArgb(int), where the top byte is alpha. The default 0x00ffffff has
-        /// alpha 0, so a selected cell is filled fully transparent unless an alpha byte is
-        /// supplied.
+        /// Passed to Color.FromArgb(int), where the top byte is alpha. The default is opaque
+        /// white.
         /// </summary>
-        private int _SelectedColor = 0x00ffffff;
+        private int _SelectedColor = unchecked((int)0xffffffff);
         private int _rCount = 1;
         private int _cCount = 1;
         private bool _rHeader = true;
@@ -969,6 +968,7 @@ namespace xDataGridView
                 // Example: Left -100 with Pic width 400 puts the thumb a quarter of the way along.
                 fVal = (float)(-Pic.Left) / (float)Pic.Width;
                 int GposX = (int)((float)PicHG.Width * fVal) + BfSize - 1;
+                BlPen.Dispose();
                 BlPen = new Pen(_BlineCOL);
                 hgGR.DrawLine(BlPen, 0, 0, 0, (BfSize * 2) + 1);
                 BlPen.Color = _DlineCOL;

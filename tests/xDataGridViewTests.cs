@@ -12,6 +12,11 @@ namespace xDataGridView.Tests
     {
         private readonly Form form = new Form();
         private xDataGridView grid;
+        private xDataGraidView old;
+        /// <summary>
+        /// The control that Box, Pixel, Mouse and Drag act on: the last one made.
+        /// </summary>
+        private Control view;
 
         public void Dispose()
         {
@@ -23,14 +28,31 @@ namespace xDataGridView.Tests
         /// </summary>
         private xDataGridView Make(int rows, int cols)
         {
-            form.ClientSize = new Size(400, 300);
-            grid = new xDataGridView();
-            grid.Size = new Size(380, 280);
-            form.Controls.Add(grid);
-            form.Show();
+            grid = Place(new xDataGridView());
             grid.rCount = rows;
             grid.cCount = cols;
             return grid;
+        }
+
+        /// <summary>
+        /// The same for the older xDataGraidView.
+        /// </summary>
+        private xDataGraidView MakeOld(int rows, int cols)
+        {
+            old = Place(new xDataGraidView());
+            old.rCount = rows;
+            old.cCount = cols;
+            return old;
+        }
+
+        private T Place<T>(T control) where T : Control
+        {
+            form.ClientSize = new Size(400, 300);
+            control.Size = new Size(380, 280);
+            form.Controls.Add(control);
+            form.Show();
+            view = control;
+            return control;
         }
 
         private void Draw()
@@ -39,9 +61,15 @@ namespace xDataGridView.Tests
             grid.xUpdate();
         }
 
+        private void DrawOld()
+        {
+            old.ResizeTable();
+            old.xUpdate();
+        }
+
         private PictureBox Box(string name)
         {
-            return (PictureBox)grid.Controls[name];
+            return (PictureBox)view.Controls[name];
         }
 
         private Color Pixel(string name, int x, int y)
@@ -61,7 +89,7 @@ namespace xDataGridView.Tests
         /// </summary>
         private void Drag(int dy)
         {
-            int y = 250 - grid.yScrVal;
+            int y = 250 - Box("Pic").Top;
             Mouse("OnMouseDown", 100, y);
             Mouse("OnMouseMove", 100, y);
             Mouse("OnMouseMove", 100, y - dy);
@@ -152,6 +180,12 @@ namespace xDataGridView.Tests
             // R5 shows at control heights 40 to 60.
             Mouse("OnMouseDown", 60, 50 - grid.yScrVal);
             Assert.Equal(5, grid.ClickedRaw);
+
+            MakeOld(30, 12);
+            DrawOld();
+            Drag(55);
+            Assert.Equal(-60, old.yScrVal);
+            Assert.Equal(3, old.dTopIndex);
         }
 
         [Fact]
@@ -197,6 +231,16 @@ namespace xDataGridView.Tests
             Assert.NotEqual(Color.Red.ToArgb(), Pixel("Pic", 95, 130).ToArgb());
             Assert.Equal(Color.Red.ToArgb(), Pixel("PicCH", 145, 10).ToArgb());
             Assert.NotEqual(Color.Red.ToArgb(), Pixel("PicCH", 95, 10).ToArgb());
+
+            // The older control: column 2 spans 80 to 120.
+            MakeOld(30, 12);
+            old.tDATA[6].CELL[1].xOffset = 12;
+            old.tDATA[6].CELL[2].fbCol = Color.Red;
+            old.tDATA[0].CELL[1].xOffset = 12;
+            old.tDATA[0].CELL[2].fbCol = Color.Red;
+            DrawOld();
+            Assert.Equal(Color.Red.ToArgb(), Pixel("Pic", 115, 130).ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), Pixel("PicCH", 115, 10).ToArgb());
         }
 
         [Fact]
@@ -211,6 +255,12 @@ namespace xDataGridView.Tests
             Assert.Equal(13, grid.cCount);
             Assert.Equal(31, grid.tDATA.Length);
             Assert.Equal(13, grid.tDATA[30].CELL.Length);
+
+            MakeOld(30, 12);
+            old.AddRaw(1);
+            old.AddClm(1);
+            Assert.Equal(31, old.rCount);
+            Assert.Equal(13, old.tDATA[30].CELL.Length);
         }
 
         [Fact]
@@ -236,9 +286,16 @@ namespace xDataGridView.Tests
             grid.tDATA[3].CELL[2].Selected = true;
             Draw();
 
+            // The default selection colour is opaque white.
+            Assert.Equal(Color.White.ToArgb(), Pixel("Pic", 100, 70).ToArgb());
             grid.SelectedColor = Color.Gold.ToArgb();
 
             Assert.Equal(Color.Gold.ToArgb(), Pixel("Pic", 100, 70).ToArgb());
+
+            MakeOld(30, 12);
+            old.tDATA[3].CELL[2].Selected = true;
+            DrawOld();
+            Assert.Equal(Color.White.ToArgb(), Pixel("Pic", 100, 70).ToArgb());
         }
 
         [Fact]
