@@ -599,7 +599,6 @@ namespace xDataGridView
             Font TextFont;
 
             int px = 0;
-            int py = 0;
             // Rebuilt from R, G and B only, so the text brush is always opaque whatever
             // ForeColor's alpha is.
             TxBrh = new SolidBrush(Color.FromArgb(this.ForeColor.R, this.ForeColor.G, this.ForeColor.B));
