@@ -873,9 +873,8 @@ namespace xDataGridView
             y = 0;  // offset of y
 
             // Fon_col is not black -> default font color
-            Color pC = ForeColor;
             // Default text brush built from ForeColor's RGB, used when a cell's ffCol is Black.
-            fBrush = new SolidBrush(Color.FromArgb(pC.R, ForeColor.G, ForeColor.B));
+            fBrush = new SolidBrush(Color.FromArgb(ForeColor.R, ForeColor.G, ForeColor.B));
             font = Font;
 
             for (i = _tTopIndex; i < _rCount; i++)
@@ -1031,8 +1030,7 @@ namespace xDataGridView
                 y = 0;  // offset of y
 
                 // Fon_col is not black -> default font color
-                Color pC = ForeColor;
-                fBrush = new SolidBrush(Color.FromArgb(pC.R, ForeColor.G, ForeColor.B));
+                fBrush = new SolidBrush(Color.FromArgb(ForeColor.R, ForeColor.G, ForeColor.B));
                 font = Font;
 
                 for (i = _tTopIndex; i < _rCount; i++)
@@ -1157,8 +1155,7 @@ namespace xDataGridView
                 x = 0;  // offset of x
 
                 // Fon_col is not black -> default font color
-                Color pC = ForeColor;
-                fBrush = new SolidBrush(Color.FromArgb(pC.R, ForeColor.G, ForeColor.B));
+                fBrush = new SolidBrush(Color.FromArgb(ForeColor.R, ForeColor.G, ForeColor.B));
                 font = Font;
 
                 // Column header cells take their height from row 0, which Analize_CellSize made
