@@ -1258,7 +1258,7 @@ namespace xDataGridView
 
             // The gauge length is the visible fraction of the table. With Height 150 and
             // TotalHeight 600, the ratio 0.25 gives 37 pixels, minus 2 for 35.
-            float ratio = (float)Height / (float)(TotalHeight);
+            float ratio = (float)Height / TotalHeight;
             int VgHeight;
 
             if (ratio >= 1.0)
@@ -1303,7 +1303,7 @@ namespace xDataGridView
             if (TotalWidth > this.Width)
             {
                 hgGR.Clear(_gBGCOL);
-                ratio = (float)Width / (float)TotalWidth;
+                ratio = (float)Width / TotalWidth;
                 int HgWidth;
 
                 if (ratio >= 1.0)
@@ -1317,7 +1317,7 @@ namespace xDataGridView
                 HgWidth = HgWidth - 2;
 
                 // Gauge two
-                ratio = -(float)Pic.Left / (float)(Pic.Width);
+                ratio = -(float)Pic.Left / Pic.Width;
 
                 int HgLeft = (int)(PicHG.Width * ratio) + 2;
 

@@ -921,16 +921,16 @@ namespace xDataGridView
 
             vgGR.Clear(_gBGCOL);
 
-            float fVal = (float)this.Height / (float)TotalHeight;
+            float fVal = (float)this.Height / TotalHeight;
             int Heit;
             if (fVal >= 1)
                 Heit = this.Height;
-            else Heit = (int)((float)this.Height * fVal);
+            else Heit = (int)(this.Height * fVal);
             // Shortened by BfSize - 1 so the bevel ends stay inside the thumb.
             Heit -= BfSize - 1;
 
-            fVal = (float)_dTopIndex / (float)_rCount;
-            int GposY = (int)((float)PicVG.Height * fVal) + BfSize - 1;
+            fVal = (float)_dTopIndex / _rCount;
+            int GposY = (int)(PicVG.Height * fVal) + BfSize - 1;
             Pen BlPen = new Pen(_BlineCOL);
             vgGR.DrawLine(BlPen, 0, 0, (BfSize * 2) + 1, 0);
             BlPen.Color = _DlineCOL;
@@ -956,17 +956,17 @@ namespace xDataGridView
             {
                 hgGR.Clear(_gBGCOL);
 
-                fVal = (float)this.Width / (float)TotalWidth;
+                fVal = (float)this.Width / TotalWidth;
                 int Widt;
                 if (fVal >= 1)
                     Widt = this.Width;
-                else Widt = (int)((float)this.Width * fVal);
+                else Widt = (int)(this.Width * fVal);
                 Widt -= BfSize - 1;
 
                 // The horizontal position comes from the pixel offset, not a column index.
                 // Example: Left -100 with Pic width 400 puts the thumb a quarter of the way along.
-                fVal = (float)(-Pic.Left) / (float)Pic.Width;
-                int GposX = (int)((float)PicHG.Width * fVal) + BfSize - 1;
+                fVal = (float)(-Pic.Left) / Pic.Width;
+                int GposX = (int)(PicHG.Width * fVal) + BfSize - 1;
                 BlPen.Dispose();
                 BlPen = new Pen(_BlineCOL);
                 hgGR.DrawLine(BlPen, 0, 0, 0, (BfSize * 2) + 1);
