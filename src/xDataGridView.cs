@@ -921,16 +921,16 @@ namespace xDataGridView
 
             vgGR.Clear(_gBGCOL);
 
-            float fVal = (float)this.Height / TotalHeight;
-            int Heit;
-            if (fVal >= 1)
-                Heit = this.Height;
-            else Heit = (int)(this.Height * fVal);
+            float ratio = (float)this.Height / TotalHeight;
+            int VgHeight;
+            if (ratio >= 1)
+                VgHeight = this.Height;
+            else VgHeight = (int)(this.Height * ratio);
             // Shortened by BfSize - 1 so the bevel ends stay inside the thumb.
-            Heit -= BfSize - 1;
+            VgHeight -= BfSize - 1;
 
-            fVal = (float)_dTopIndex / _rCount;
-            int GposY = (int)(PicVG.Height * fVal) + BfSize - 1;
+            ratio = (float)_dTopIndex / _rCount;
+            int GposY = (int)(PicVG.Height * ratio) + BfSize - 1;
             Pen BlPen = new Pen(_BlineCOL);
             vgGR.DrawLine(BlPen, 0, 0, (BfSize * 2) + 1, 0);
             BlPen.Color = _DlineCOL;
@@ -939,15 +939,15 @@ namespace xDataGridView
             BlPen.Color = _gDRKCOL;
             // Four dark lines on one side and four bright lines on the other, each one pixel
             // shorter at the ends, draw the rounded bevel of the thumb.
-            vgGR.DrawLine(BlPen, BfSize * 2 + 1, GposY + BfSize, BfSize * 2 + 1, GposY + Heit - BfSize);
-            vgGR.DrawLine(BlPen, BfSize * 2, GposY + BfSize - 1, BfSize * 2, GposY + Heit - (BfSize - 1));
-            vgGR.DrawLine(BlPen, BfSize * 2 - 1, GposY + BfSize - 2, BfSize * 2 - 1, GposY + Heit - (BfSize - 2));
-            vgGR.DrawLine(BlPen, BfSize * 2 - 2, GposY + BfSize - 3, BfSize * 2 - 2, GposY + Heit - (BfSize - 3));
+            vgGR.DrawLine(BlPen, BfSize * 2 + 1, GposY + BfSize, BfSize * 2 + 1, GposY + VgHeight - BfSize);
+            vgGR.DrawLine(BlPen, BfSize * 2, GposY + BfSize - 1, BfSize * 2, GposY + VgHeight - (BfSize - 1));
+            vgGR.DrawLine(BlPen, BfSize * 2 - 1, GposY + BfSize - 2, BfSize * 2 - 1, GposY + VgHeight - (BfSize - 2));
+            vgGR.DrawLine(BlPen, BfSize * 2 - 2, GposY + BfSize - 3, BfSize * 2 - 2, GposY + VgHeight - (BfSize - 3));
             BlPen.Color = _gBRICOL;
-            vgGR.DrawLine(BlPen, BfSize, GposY + BfSize - 3, BfSize, GposY + Heit - (BfSize - 3));
-            vgGR.DrawLine(BlPen, BfSize - 1, GposY + BfSize - 2, BfSize - 1, GposY + Heit - (BfSize - 2));
-            vgGR.DrawLine(BlPen, BfSize - 2, GposY + BfSize - 1, BfSize - 2, GposY + Heit - (BfSize - 1));
-            vgGR.DrawLine(BlPen, BfSize - 3, GposY + BfSize, BfSize - 3, GposY + Heit - BfSize);
+            vgGR.DrawLine(BlPen, BfSize, GposY + BfSize - 3, BfSize, GposY + VgHeight - (BfSize - 3));
+            vgGR.DrawLine(BlPen, BfSize - 1, GposY + BfSize - 2, BfSize - 1, GposY + VgHeight - (BfSize - 2));
+            vgGR.DrawLine(BlPen, BfSize - 2, GposY + BfSize - 1, BfSize - 2, GposY + VgHeight - (BfSize - 1));
+            vgGR.DrawLine(BlPen, BfSize - 3, GposY + BfSize, BfSize - 3, GposY + VgHeight - BfSize);
 
             PicVG.Invalidate();
 
@@ -956,17 +956,17 @@ namespace xDataGridView
             {
                 hgGR.Clear(_gBGCOL);
 
-                fVal = (float)this.Width / TotalWidth;
-                int Widt;
-                if (fVal >= 1)
-                    Widt = this.Width;
-                else Widt = (int)(this.Width * fVal);
-                Widt -= BfSize - 1;
+                ratio = (float)this.Width / TotalWidth;
+                int HgWidth;
+                if (ratio >= 1)
+                    HgWidth = this.Width;
+                else HgWidth = (int)(this.Width * ratio);
+                HgWidth -= BfSize - 1;
 
                 // The horizontal position comes from the pixel offset, not a column index.
                 // Example: Left -100 with Pic width 400 puts the thumb a quarter of the way along.
-                fVal = (float)(-Pic.Left) / Pic.Width;
-                int GposX = (int)(PicHG.Width * fVal) + BfSize - 1;
+                ratio = (float)(-Pic.Left) / Pic.Width;
+                int GposX = (int)(PicHG.Width * ratio) + BfSize - 1;
                 BlPen.Dispose();
                 BlPen = new Pen(_BlineCOL);
                 hgGR.DrawLine(BlPen, 0, 0, 0, (BfSize * 2) + 1);
@@ -974,15 +974,15 @@ namespace xDataGridView
                 hgGR.DrawLine(BlPen, 1, 0, 1, (BfSize * 2) + 1);
 
                 BlPen.Color = _gDRKCOL;
-                hgGR.DrawLine(BlPen, GposX + BfSize, BfSize * 2 + 1, GposX + Widt - BfSize, BfSize * 2 + 1);
-                hgGR.DrawLine(BlPen, GposX + BfSize - 1, BfSize * 2, GposX + Widt - (BfSize - 1), BfSize * 2);
-                hgGR.DrawLine(BlPen, GposX + BfSize - 2, BfSize * 2 - 1, GposX + Widt - (BfSize - 2), BfSize * 2 - 1);
-                hgGR.DrawLine(BlPen, GposX + BfSize - 3, BfSize * 2 - 2, GposX + Widt - (BfSize - 3), BfSize * 2 - 2);
+                hgGR.DrawLine(BlPen, GposX + BfSize, BfSize * 2 + 1, GposX + HgWidth - BfSize, BfSize * 2 + 1);
+                hgGR.DrawLine(BlPen, GposX + BfSize - 1, BfSize * 2, GposX + HgWidth - (BfSize - 1), BfSize * 2);
+                hgGR.DrawLine(BlPen, GposX + BfSize - 2, BfSize * 2 - 1, GposX + HgWidth - (BfSize - 2), BfSize * 2 - 1);
+                hgGR.DrawLine(BlPen, GposX + BfSize - 3, BfSize * 2 - 2, GposX + HgWidth - (BfSize - 3), BfSize * 2 - 2);
                 BlPen.Color = _gBRICOL;
-                hgGR.DrawLine(BlPen, GposX + BfSize - 3, BfSize, GposX + Widt - (BfSize - 3), BfSize);
-                hgGR.DrawLine(BlPen, GposX + BfSize - 2, BfSize - 1, GposX + Widt - (BfSize - 2), BfSize - 1);
-                hgGR.DrawLine(BlPen, GposX + BfSize - 1, BfSize - 2, GposX + Widt - (BfSize - 1), BfSize - 2);
-                hgGR.DrawLine(BlPen, GposX + BfSize, BfSize - 3, GposX + Widt - BfSize, BfSize - 3);
+                hgGR.DrawLine(BlPen, GposX + BfSize - 3, BfSize, GposX + HgWidth - (BfSize - 3), BfSize);
+                hgGR.DrawLine(BlPen, GposX + BfSize - 2, BfSize - 1, GposX + HgWidth - (BfSize - 2), BfSize - 1);
+                hgGR.DrawLine(BlPen, GposX + BfSize - 1, BfSize - 2, GposX + HgWidth - (BfSize - 1), BfSize - 2);
+                hgGR.DrawLine(BlPen, GposX + BfSize, BfSize - 3, GposX + HgWidth - BfSize, BfSize - 3);
 
                 PicHG.Invalidate();
             }
