@@ -436,9 +436,9 @@ namespace xDataGridView
 
         /// <summary>
         /// Snaps the vertical offset to the nearest row boundary. Example: rows of 20 px from index
-        /// 0 with scrlY 47 stop at i = 2 (totH 60). Then Gp = 7 and Dp = 13, so the table moves
-        /// down 7 to show row 2's top, and 2 is returned. Returns -1 if _tTopIndex is negative, and
-        /// _rCount if the offset is past the last row.
+        /// 0 with scrlY 47 stop at i = 2 (totH 60). Then upperoff = 7 and loweroff = 13, so the
+        /// table moves down 7 to show row 2's top, and 2 is returned. Returns -1 if _tTopIndex is
+        /// negative, and _rCount if the offset is past the last row.
         /// </summary>
         private int Adjust_RowPosition()
         {
@@ -462,16 +462,16 @@ namespace xDataGridView
                 return (_rCount);
             }
 
-            int Gp = scrlY - (totH - tDATA[i].CELL[0].Height);
-            int Dp = totH - scrlY;
+            int upperoff = scrlY - (totH - tDATA[i].CELL[0].Height);
+            int loweroff = totH - scrlY;
             // With a column header, the header row's height differs from row i's height. The snap
             // distances are corrected by that difference so the target row lands directly beneath
             // the header.
-            if (_cHeader) { Gp -= tDATA[i].CELL[0].Height - tDATA[0].CELL[0].Height; Dp += tDATA[i].CELL[0].Height - tDATA[0].CELL[0].Height; }
-            if (Gp < Dp)
+            if (_cHeader) { upperoff -= tDATA[i].CELL[0].Height - tDATA[0].CELL[0].Height; loweroff += tDATA[i].CELL[0].Height - tDATA[0].CELL[0].Height; }
+            if (upperoff < loweroff)
             {
-                Pic.Top += Gp;
-                PicRH.Top += Gp;
+                Pic.Top += upperoff;
+                PicRH.Top += upperoff;
 
                 _dTopIndex = i;
                 Draw_ScrollGauge();
@@ -479,8 +479,8 @@ namespace xDataGridView
             }
             else
             {
-                Pic.Top -= Dp;
-                PicRH.Top -= Dp;
+                Pic.Top -= loweroff;
+                PicRH.Top -= loweroff;
 
                 _dTopIndex = i + 1;
                 Draw_ScrollGauge();
