@@ -645,7 +645,7 @@ namespace xDataGridView
             // Positive RelY scrolls down the table, moving Pic up into negative Top.
             int tmpY = Pic.Top - RelY;
             int tmpX = Pic.Left - RelX;
-            int oBottom = tmpY;
+            int flag = tmpY;
 
             // return value : 
             // 0 : up side of table
@@ -659,20 +659,20 @@ namespace xDataGridView
             {
                 tmpY = this.Height - LastLineY;
                 vScrSpd = 0;
-                oBottom = 1;
+                flag = 1;
             }
             // Second bottom limit: bitmap height plus one more row height.
             if (-tmpY + this.Height > (Pic.Height + tDATA[_rCount - 1].CELL[0].Height))
             {
                 tmpY = this.Height - (Pic.Height + tDATA[_rCount - 1].CELL[0].Height);
                 vScrSpd = 0;
-                oBottom = 1;
+                flag = 1;
             }
             if (tmpY > 0)
             {
                 tmpY = 0;
                 vScrSpd = 0;
-                oBottom = 0;
+                flag = 0;
             }
 
             // Horizontal limit pins the right edge of the body to the control's right edge. For
@@ -695,7 +695,7 @@ namespace xDataGridView
             PicCH.Left = tmpX;
             // ----
 
-            return (oBottom);
+            return (flag);
         }
 
 
