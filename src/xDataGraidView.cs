@@ -80,7 +80,7 @@ namespace xDataGridView
         }
 
         /// <summary>
-        /// Edging width used for the 2-pixel insets around each cell.
+        /// Edging size of the scroll gauges. Not read here: Draw_ScrollGauge writes its values out.
         /// </summary>
         private const int BfSize = 3;  // Size of Edging
 
